@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace Evrerel.Interface
+{
+public class WikiView : WebView
+{
+    [SerializeField]
+    private Evrerel.Interface.ClippingPanel clippingPanel;
+
+    public override void OnEnableImplEvrerel()
+    {
+        clippingPanel.SetActive(true);
+        base.OnEnableImplEvrerel();
+    }
+
+    public override void OnDisableImplEvrerel()
+    {
+        clippingPanel.SetActive(false);
+        base.OnDisableImplEvrerel();
+    }
+
+    }
+}
