@@ -62,6 +62,7 @@ public class StoreManager
     {
         prices = new Dictionary<string, string>();
         RegisterCloudCallback();
+        NotificationScript.Instance.Receive += NotificationScript_Receive;
     }
     
     public static bool EverHadSubscription
@@ -463,6 +464,17 @@ public class StoreManager
     {
         try
         {
+            var notifications = NotificationScript.Instance;
+            notifications.Cancel(SUBSCRIPTION_ENDS_3DAYS_NOTIFICATION_ID);
+            notifications.Cancel(SUBSCRIPTION_ENDED_NOTIFICATION_ID);
+            if (UnlockedUnlimited)
+                return;
+
+            var now = TimeUtils.GetNowJD();
+            if (endJd - 3 > now)
+                notifications.Schedule(SUBSCRIPTION_ENDS_3DAYS_NOTIFICATION_ID, endJd - 3, Localization.Localize(SUBSCRIPTION_ENDS_3DAYS_TITLE, "store"), Localization.Localize(SUBSCRIPTION_ENDS_3DAYS_TEXT, "store"));
+            if (endJd > now)
+                notifications.Schedule(SUBSCRIPTION_ENDED_NOTIFICATION_ID, endJd, Localization.Localize(SUBSCRIPTION_ENDED_TITLE, "store"), Localization.Localize(SUBSCRIPTION_ENDED_TEXT, "store"));
         }
         catch (Exception e)
         {

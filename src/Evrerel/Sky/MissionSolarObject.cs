@@ -1,0 +1,7 @@
+namespace Evrerel.Sky
+{
+    public class MissionSolarObject : StaticObject
+    {
+        public int LaunchSiteID { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Evrerel.Sky
+{
+    public class SatelliteSolarObject : StaticObject
+    {
+    }
+}

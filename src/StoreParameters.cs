@@ -1,0 +1,7 @@
+public static class StoreParameters
+{
+	public static string StoreKey
+	{
+		get { return GooglePublicKeys.PublicBase64; }
+	}
+}
