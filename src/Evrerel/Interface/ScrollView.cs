@@ -26,9 +26,10 @@ public class ScrollView : Control
 	/// </summary>
 	public float Displacement { get; private set; }
 
-	public void ScrollToPos(float pos, bool animated, bool overscroll)
+	// The last argument asks for the renderer's bounce at the ends, which is not rebuilt.
+	public void ScrollToPos(float pos, bool animated, bool bounce)
 	{
-		targetDisplacement = overscroll ? -pos : Math.Clamp(-pos, Math.Min(0, Size - ContentSize), 0);
+		targetDisplacement = Math.Clamp(-pos, Math.Min(0, Size - ContentSize), 0);
 		if (!animated)
 			Displacement = targetDisplacement;
 	}
