@@ -513,8 +513,7 @@ public class StoreManager
     {
         try
         {
-            var obj = Json.Deserialize(json);
-            return obj;
+            return Json.Deserialize(json);
         }
         catch (Exception e)
         {

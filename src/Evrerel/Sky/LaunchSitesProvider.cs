@@ -70,8 +70,7 @@ namespace Evrerel.Sky
 		{
 			try
 			{
-				object obj = Json.Deserialize(json);
-				return obj;
+				return Json.Deserialize(json);
 			}
 			catch (Exception ex)
 			{
@@ -91,8 +90,7 @@ namespace Evrerel.Sky
 			MissionSolarObject mso = obj as MissionSolarObject;
 			if (mso != null)
 			{
-				int launchSiteId = mso.LaunchSiteID;
-				return _sites.GetOrElse(launchSiteId, null);
+				return _sites.GetOrElse(mso.LaunchSiteID, null);
 			}
 			return null;
 		}
