@@ -5,7 +5,7 @@ namespace Evrerel.Interface
 public class WikiView : WebView
 {
     [SerializeField]
-    private Evrerel.Interface.ClippingPanel clippingPanel;
+    private ClippingPanel clippingPanel;
 
     public override void OnEnableImplEvrerel()
     {
