@@ -63,10 +63,10 @@ public class ShareView : Control
 
 		shareCaption.Text = Localization.Localize("SHARE_TITLE_TAG");
 		shareCaption.Layout(btnFBShare);
-		var bCancel = btnCancel.GetChild<SpriteText>("normal", false);
-		var bHoverCancel = btnCancel.GetChild<SpriteText>("pressed", false);
-		bCancel.Text = Localization.Localize("Cancel");
-		bHoverCancel.Text = Localization.Localize("Cancel");
+		var cancelText = btnCancel.GetChild<SpriteText>("normal", false);
+		var pressedCancelText = btnCancel.GetChild<SpriteText>("pressed", false);
+		cancelText.Text = Localization.Localize("Cancel");
+		pressedCancelText.Text = Localization.Localize("Cancel");
 		UpdateState();
 	}
 	
